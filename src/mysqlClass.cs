@@ -8,8 +8,9 @@ namespace IxmeRo
 {
 	/// <summary>
 	/// Holds one connection, opened in the constructor and shared by every method. Table names are
-	/// wrapped in backticks, but field names, return fields and sort expressions go into the SQL
-	/// text as given. Only match values and data are sent as parameters.
+	/// wrapped in backticks, except in create_table, which takes the name with its column definitions
+	/// as given. Field names, return fields and sort expressions go into the SQL text as given. Only
+	/// match values and data are sent as parameters.
 	/// </summary>
 	public class mysqlClass
 	{
@@ -192,7 +193,7 @@ namespace IxmeRo
 
 			// ExecuteScalar takes only the first column of the first row, so sortfld decides which
 			// row is returned. No row gives an empty array.
-			return custom_query_byte(qry_size_str, qryparams.ToArray());
+			return custom_query_byte(qrystr, qryparams.ToArray());
 		}
 		
 		
@@ -456,7 +457,6 @@ namespace IxmeRo
 
 		public void create_table(string tbl)
 		{
-			tbl = "`" + tbl + "`";
 			string qrystr = "CREATE TABLE " + tbl;
 			MySqlHelper.ExecuteNonQuery(myconnection, qrystr);
 		}

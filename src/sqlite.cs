@@ -216,8 +216,7 @@ namespace IxmeRo
 			myquery.Connection = myconnection;
 			SqliteDataReader result = myquery.ExecuteReader();
 			byte[] myarr = new byte[0];
-			result.Read();
-			if (result.GetBytes(result.GetOrdinal(returnfld.ToString()),0,null,0,Int32.MaxValue)>0) {
+			if (result.Read() && result.GetBytes(result.GetOrdinal(returnfld.ToString()),0,null,0,Int32.MaxValue)>0) {
 				myarr = new byte[result.GetBytes(0,0,null,0,Int32.MaxValue)];
 				long len = result.GetBytes(result.GetOrdinal(returnfld.ToString()), 0, myarr, 0, myarr.Length);
 				result.Close();
