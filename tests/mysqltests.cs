@@ -25,16 +25,16 @@ public class mysqltests : jobtests
 	[Fact]
 	public void schema_changes_show_in_the_database()
 	{
-		string column = "SELECT {0} FROM information_schema.{1} WHERE table_schema = 'ixmero' AND table_name = 'box'";
+		string lookup = "SELECT {0} FROM information_schema.{1} WHERE table_schema = 'ixmero' AND table_name = 'box'";
 		db.create_table("box (id INTEGER PRIMARY KEY AUTO_INCREMENT, name TEXT)");
 		db.addcolumn("box", "qty", "Number");
 		db.addIndex("box", "qty");
 		db.insert_data("box", new object[] { "name" }, new object[] { "a" });
 		Assert.Equal("0", (string)db.get_data("box", "qty", "name", "a"));
-		Assert.Equal("int", (string)db.custom_query(string.Format(column, "data_type", "columns") + " AND column_name = 'qty'"));
-		Assert.Equal("qty_index", (string)db.custom_query(string.Format(column, "index_name", "statistics") + " AND column_name = 'qty'"));
+		Assert.Equal("int", (string)db.custom_query(string.Format(lookup, "data_type", "columns") + " AND column_name = 'qty'"));
+		Assert.Equal("qty_index", (string)db.custom_query(string.Format(lookup, "index_name", "statistics") + " AND column_name = 'qty'"));
 		db.drop_table("box");
-		Assert.Equal("0", (string)db.custom_query(string.Format(column, "count(*)", "tables")));
+		Assert.Equal("0", (string)db.custom_query(string.Format(lookup, "count(*)", "tables")));
 	}
 
 	[Fact]
