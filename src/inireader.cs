@@ -24,9 +24,8 @@ public class inireader
 		bool valuefound = false;
 
 
-		TextReader tr = new StreamReader(configfile);
-
 		bool skipLine = false;
+		using (TextReader tr = new StreamReader(configfile))
 		while ((s = tr.ReadLine()) != null)
 		{
 			s = s.Trim();

@@ -53,7 +53,7 @@ namespace IxmeRo
 
 		public void disconnect()
 		{
-			myconnection.CloseAsync();
+			myconnection.Close();
 		}
 		
 		
@@ -223,7 +223,7 @@ namespace IxmeRo
 			
 			if(wherefld2.ToString() != "")
 			{
-				qrystr = qrystr + " AND " + wherefld2 + "=@wherefldmatch2";
+				qrystr = qrystr + (wherefld.ToString()=="" ? " where " : " AND ") + wherefld2 + "=@wherefldmatch2";
 				qryparams.Add(new MySqlParameter("@wherefldmatch2", wherefldmatch2));
 			}
 			
@@ -420,7 +420,7 @@ namespace IxmeRo
 		    string qrystr =  myquery;
 
 		    object obj = MySqlHelper.ExecuteScalar(myconnection, qrystr, qryparams);
-            if (obj == null) { return new byte[0]; }
+            if (obj == null || obj == DBNull.Value) { return new byte[0]; }
             return (byte[]) obj;
 		}
 

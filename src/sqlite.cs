@@ -216,7 +216,7 @@ namespace IxmeRo
 			myquery.Connection = myconnection;
 			SqliteDataReader result = myquery.ExecuteReader();
 			byte[] myarr = new byte[0];
-			if (result.Read() && result.GetBytes(result.GetOrdinal(returnfld.ToString()),0,null,0,Int32.MaxValue)>0) {
+			if (result.Read() && !result.IsDBNull(result.GetOrdinal(returnfld.ToString())) && result.GetBytes(result.GetOrdinal(returnfld.ToString()),0,null,0,Int32.MaxValue)>0) {
 				myarr = new byte[result.GetBytes(0,0,null,0,Int32.MaxValue)];
 				long len = result.GetBytes(result.GetOrdinal(returnfld.ToString()), 0, myarr, 0, myarr.Length);
 				result.Close();
@@ -272,7 +272,7 @@ namespace IxmeRo
 				query = "SELECT " + returnfld + " FROM " + table + " where " +  wherefld + " = '" + wherefldmatch + "'";
 			}
 			if (wherefld2.ToString() != "") {
-				query = query + " AND " + wherefld2 + "='" + wherefldmatch2 + "'";
+				query = query + (wherefld.ToString() == "" ? " where " : " AND ") + wherefld2 + "='" + wherefldmatch2 + "'";
 			}
 			if (sortfld.ToString() != "") {
 				if (sortdesc == true) {

@@ -14,6 +14,7 @@ public class inireadertests
 		string[] names = null;
 		string[] values = null;
 		new inireader(file).get_settings(ref names, ref values);
+		new FileStream(file, FileMode.Open, FileAccess.Write, FileShare.None).Dispose();
 		File.Delete(file);
 		Assert.Equal(new string[] { "sqlite", "mysql" }, names);
 		Assert.Equal(new string[] { "Data Source=a.db", "server=localhost" }, values);

@@ -94,6 +94,7 @@ public abstract class jobtests : IDisposable
 		Assert.Equal(other, (byte[])db.get_binarydata("shelf", "photo", "item", "cup", "", "", "", "", "", false));
 		Assert.Equal(photo, (byte[])db.get_binarydata("shelf", "photo", "", "", "", "", "", "", "id", true));
 		Assert.Empty((byte[])db.get_binarydata("shelf", "photo", "item", "bag", "", "", "", "", "", false));
+		Assert.Empty((byte[])db.get_binarydata("shelf", "photo", "item", "pen", "", "", "", "", "", false));
 	}
 
 	[Fact]
