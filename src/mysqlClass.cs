@@ -143,33 +143,29 @@ namespace IxmeRo
 			wherefldmatch = wherefldmatch.ToString();
 			wherefldmatch2 = wherefldmatch2.ToString();
 			wherefldmatch3 = wherefldmatch3.ToString();
-			string qrystr, qry_size_str;
+			string qrystr;
 			List<MySqlParameter> qryparams = new List<MySqlParameter>();
 			
 			
 			if(wherefld.ToString() == "")
 			{
 				qrystr = "SELECT " + returnfld + " FROM " + table;
-				qry_size_str = "SELECT OCTET_LENGTH(" + returnfld + ") FROM " + table;
 			}
 			else
 			{
 				qrystr = "SELECT " + returnfld + " FROM " + table + " where " + wherefld + " = @wherefldmatch";
 
-                qry_size_str = "SELECT " + returnfld + " FROM " + table + " where " + wherefld + " = @wherefldmatch";
 				qryparams.Add(new MySqlParameter("@wherefldmatch", wherefldmatch));
 				
 				if(wherefldmatch2.ToString() != "" )
 				{
 					qrystr = qrystr + " AND " + wherefld2 + " = @wherefldmatch2";
-					qry_size_str = qry_size_str + " AND " + wherefld2 + " = @wherefldmatch2";
 					qryparams.Add(new MySqlParameter("@wherefldmatch2", wherefldmatch2));
 				}
 				
 				if(wherefldmatch3.ToString() != "" )
 				{
 					qrystr = qrystr + " AND " + wherefld3 + " = @wherefldmatch3";
-					qry_size_str = qry_size_str + " AND " + wherefld3 + " = @wherefldmatch3";
 					qryparams.Add(new MySqlParameter("@wherefldmatch3", wherefldmatch3));
 				}
 			}
@@ -180,12 +176,10 @@ namespace IxmeRo
 				if(sortdesc == true)
 				{
 					qrystr = qrystr + " ORDER BY " + sortfld + " desc";
-					qry_size_str = qry_size_str + " ORDER BY " + sortfld + " desc";
 				}
 				else
 				{
 					qrystr = qrystr + " ORDER BY " + sortfld ;
-					qry_size_str = qry_size_str + " ORDER BY " + sortfld;
 				}
 			}
 			
