@@ -20,15 +20,13 @@ namespace IxmeRo
 		public mysqlClass(string ConnectString)
 		{
 
-			string connection = ConnectString;
-
 			// Only the empty string is rejected here.
-			if(connection == "")
+			if(ConnectString == "")
 			{
 				throw new Exception("Connection string not specified");
 			}
 					
-			myconnection = new MySqlConnection(connection);
+			myconnection = new MySqlConnection(ConnectString);
 			myconnection.Open();
 		}
 
@@ -384,7 +382,6 @@ namespace IxmeRo
 		
 		public int custom_insert_blob(string myquery, byte[] data1, byte[] data2 = null, byte[] data3 = null, byte[] data4 = null)
 		{
-		    string qrystr =  myquery;
 			MySqlParameter[] p = new MySqlParameter[]{
 							new MySqlParameter("@data1", data1),
 							new MySqlParameter("@data2", data2),
@@ -392,16 +389,12 @@ namespace IxmeRo
 							new MySqlParameter("@data4", data4)
 						};
 
-			int rslt = MySqlHelper.ExecuteNonQuery(myconnection, qrystr, p);
-			
-			return rslt;
+			return MySqlHelper.ExecuteNonQuery(myconnection, myquery, p);
 		}
 
 		public string custom_query(string myquery)
 		{
-		    string qrystr =  myquery;
-
-			object obj = MySqlHelper.ExecuteScalar(myconnection, qrystr);
+			object obj = MySqlHelper.ExecuteScalar(myconnection, myquery);
 			// ExecuteScalar gives null when there is no row, while a NULL column comes back as
 			// DBNull. Both end up as "".
 			if (obj == null) { return ""; }
@@ -411,9 +404,7 @@ namespace IxmeRo
 
         private byte[] custom_query_byte(string myquery, params MySqlParameter[] qryparams)
 		{
-		    string qrystr =  myquery;
-
-		    object obj = MySqlHelper.ExecuteScalar(myconnection, qrystr, qryparams);
+		    object obj = MySqlHelper.ExecuteScalar(myconnection, myquery, qryparams);
             if (obj == null || obj == DBNull.Value) { return new byte[0]; }
             return (byte[]) obj;
 		}
@@ -425,8 +416,7 @@ namespace IxmeRo
         public string[] customqry_multi(string qry)
         {
             MySqlDataReader dr;
-            string myqrystr =  qry;
-            dr = MySqlHelper.ExecuteReader(myconnection, myqrystr);
+            dr = MySqlHelper.ExecuteReader(myconnection, qry);
 
             ArrayList multiList = new ArrayList();
 

@@ -218,7 +218,7 @@ namespace IxmeRo
 			byte[] myarr = new byte[0];
 			if (result.Read() && !result.IsDBNull(result.GetOrdinal(returnfld.ToString())) && result.GetBytes(result.GetOrdinal(returnfld.ToString()),0,null,0,Int32.MaxValue)>0) {
 				myarr = new byte[result.GetBytes(0,0,null,0,Int32.MaxValue)];
-				long len = result.GetBytes(result.GetOrdinal(returnfld.ToString()), 0, myarr, 0, myarr.Length);
+				result.GetBytes(result.GetOrdinal(returnfld.ToString()), 0, myarr, 0, myarr.Length);
 				result.Close();
 				result.Dispose();
 				result = null;
@@ -498,10 +498,8 @@ namespace IxmeRo
 		/// </param>
 		public int custom_insert_blob(string myquery, byte[] data1, byte[] data2, byte[] data3 = null, byte[] data4 = null) {
 
-			// Define the query and SQLite objects
-			string query = myquery;
-
-			SqliteCommand mycommand = new SqliteCommand(query);
+			// Define the SQLite objects
+			SqliteCommand mycommand = new SqliteCommand(myquery);
 			mycommand.Connection = myconnection;
 			SqliteParameter[] parameters = {
 				new SqliteParameter("@data1", data1),
@@ -526,9 +524,8 @@ namespace IxmeRo
 		/// </param>
 		public string custom_query(string myquery) {
 
-			// Define the query and SQLite objects
-			string query = myquery;
-			SqliteCommand mycommand = new SqliteCommand(query);
+			// Define the SQLite objects
+			SqliteCommand mycommand = new SqliteCommand(myquery);
 
 			// Set the object's connection to the open connection.
 			mycommand.Connection = myconnection;
@@ -556,9 +553,7 @@ namespace IxmeRo
 		public string[] customqry_multi(string qry) {
 			SqliteDataReader myread;
 			
-			string query = qry;
-			
-			SqliteCommand myquery = new SqliteCommand(query);
+			SqliteCommand myquery = new SqliteCommand(qry);
 			myquery.Connection = myconnection;
 			myread = myquery.ExecuteReader();
 
