@@ -31,8 +31,8 @@ public class inireader
 			s = s.Trim();
 			if (s.StartsWith("[") & s.EndsWith("]") & !valuefound) 
 			{
-				s = s.TrimStart(Convert.ToChar("["));
-				s = s.TrimEnd(Convert.ToChar("]"));
+				s = s.TrimStart('[');
+				s = s.TrimEnd(']');
 				listnames.Add(s);
 				valuefound = true;
 				// skipLine keeps the header from being taken as its own value below. The next line
